@@ -1,0 +1,394 @@
+using System;
+using Microsoft.Win32;
+using System.Diagnostics;
+using System.IO;
+using System.Collections;
+using System.Windows.Forms;
+using System.Threading;
+namespace DeleteAldatixPos
+{
+    public partial class frmDeleteMain : Form
+    {
+        private string strInstallDir = string.Empty;
+        private Thread DelRead;
+        private ArrayList objAl;
+        private int intCount;
+        private bool bolTag;
+        private int i;
+        public frmDeleteMain()
+        {
+            InitializeComponent();
+
+            // With no control box, the window closes only through the Cancel/Reboot button or Esc,
+            // which maps to it.
+            ControlBox = false;
+            MaximizeBox = false;
+            TopMost = true;
+            objAl = new ArrayList();
+
+            this.Load += new EventHandler(frmDeleteMain_Load);
+            btnOk.Click += new EventHandler(btnOk_Click);
+            btnCancel.Click += new EventHandler(btnCancel_Click);
+
+            this.proBar.Visible = false;
+        }
+
+        private void frmDeleteMain_Load(object sender, EventArgs e)
+        {
+            this.labMessage.Text = "Du you want to UnInstall POS for Restaurants ?";
+        }
+
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            if(MessageBox.Show("Are you sure ?","Message", MessageBoxButtons.YesNo,MessageBoxIcon.Asterisk) == DialogResult.Yes)
+            {
+                strInstallDir = GetRegistInstallPatch();
+                btnOk.Visible = false;
+                btnCancel.Enabled = false;
+                string[] bas;
+                string[] ser;
+                string[] cli;
+                string[] db;
+                if (IsDatabase())
+                {
+                    intCount += 1;
+                    // Flag "1" sends this entry through msiexec with the product code cut from its
+                    // uninstall string. Flag "0" runs the entry's own uninstaller with Inno
+                    // switches. Entries run in the order they are added here, so the database goes
+                    // first.
+                    bas = new string[] {GetRegistUnInstallDataBasePatch(),"UnInstalling DataBase...","1"};
+                    objAl.Add(bas);
+                }
+                if (IsUnInstallBasicInfo())
+                {
+                    intCount += 1;
+                    db = new string[] { GetRegistUnInstallBasicPatch(), "UnInstalling Basic Edition...", "0" };
+                    objAl.Add(db);
+                }
+                if(IsUnInstallServerInfo())
+                {
+                    intCount += 1;
+                    ser = new string[] {GetRegistUnInstallProServerPatch(),"UnInstalling PosServer...","0"};
+                    objAl.Add(ser);
+                }
+                if (IsUnInstallClientInfo())
+                {
+                    // When the client is installed its folder replaces the server folder read
+                    // earlier, so only one install folder is ever deleted: the client's if
+                    // present, otherwise the server's.
+                    strInstallDir = GetRegistInstallPatchClient();
+                    intCount += 1;
+                    cli = new string[] {GetRegistUnInstallProClientPatch(),"UnInstalling PosClient...","0"};
+                    objAl.Add(cli);
+                }
+                this.proBar.Visible = true;
+                DeleteItem();
+            }
+        }
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            // Before an uninstall starts, strInstallDir is still empty and DeleteFolder skips an
+            // empty path, so Cancel only closes the form.
+            if (!this.bolTag)
+            {
+                DeleteFolder(strInstallDir);
+                this.Close();
+            }
+            else
+            {
+                DeleteFolder(strInstallDir);
+                Thread.Sleep(2000);
+                MachineCtrl.Reboot();
+            }
+        }
+        #region 判断是否已安装数据库
+        private bool IsDatabase()
+        {
+            bool bol = false;
+            RegistryKey key = Registry.LocalMachine;
+            // The uninstall key is opened with write access. Without that access this throws
+            // instead of returning false.
+            RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{E09B48B5-E141-427A-AB0C-D3605127224A}", true);
+            if (key3 != null)
+            {
+                bol = true;
+            }
+            else
+            {
+                bol = false;
+            }
+            return bol;
+        }
+        #endregion
+        #region 判断基础版
+        private bool IsUnInstallBasicInfo()
+        {
+            bool bol = false;
+            RegistryKey key = Registry.LocalMachine;
+            RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{FE98006D-4021-43B0-9C7C-F22E3BEA42C1}_is1", true);
+            if (key3 != null)  
+            {
+                bol = true;
+            }
+            else
+            {
+                bol = false;
+            }
+            return bol;
+        }
+        #endregion
+        #region 判断专业版服务器端
+        private bool IsUnInstallServerInfo()
+        {
+            bool bol = false;
+            RegistryKey key = Registry.LocalMachine;
+            RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{8BF34C97-A71C-462B-AB44-A7D08B6EFB35}_is1", true);
+            if (key3 != null)
+            {
+                bol = true;
+            }
+            else
+            {
+                bol = false;
+            }
+            return bol;
+        }
+        #endregion
+        #region 判断专业版客户端
+        private bool IsUnInstallClientInfo()
+        {
+            bool bol = false;
+            RegistryKey key = Registry.LocalMachine;
+            RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{40C30CCB-FFA2-4A53-AEDA-C5E07709BF75}_is1", true);
+            if(key3 != null)
+            {
+                bol = true;
+            }
+            else
+            {
+                bol = false;
+            }
+            return bol;
+        }
+        #endregion
+        #region 获取当前版本类型
+        private string GetRegistVersionType()
+        {
+            string strValue;
+            RegistryKey key = Registry.LocalMachine;
+            RegistryKey key3 =key.OpenSubKey(@"SOFTWARE\Aldatix International Inc\POS\POSServer",true);
+            strValue = key3.GetValue("VersionType").ToString();
+            return strValue.ToLower();
+        }
+        #endregion
+        #region 获取卸载基础版路径
+        private string GetRegistUnInstallBasicPatch()
+        {
+            string strValue;
+            RegistryKey key = Registry.LocalMachine;
+            RegistryKey key3 =key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{FE98006D-4021-43B0-9C7C-F22E3BEA42C1}_is1",true);
+            // This is only called after IsUnInstallBasicInfo found the key. A missing
+            // UninstallString value throws on ToString.
+            strValue = key3.GetValue("UninstallString").ToString();
+            return strValue;
+        }
+        #endregion
+        #region 获取卸载专业版服务器路径
+        private string GetRegistUnInstallProServerPatch()
+        {
+            string strValue = string.Empty;
+            RegistryKey key = Registry.LocalMachine;
+            RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{8BF34C97-A71C-462B-AB44-A7D08B6EFB35}_is1", true);
+            strValue = key3.GetValue("UninstallString").ToString();
+            return strValue;
+        }
+        #endregion
+        #region 获取卸载专业版客户端路径
+        private string GetRegistUnInstallProClientPatch()
+        {
+            string strValue = string.Empty;
+            RegistryKey key = Registry.LocalMachine;
+            RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{40C30CCB-FFA2-4A53-AEDA-C5E07709BF75}_is1", true);
+            strValue = key3.GetValue("UninstallString").ToString();
+            return strValue;
+        }
+        #endregion
+        #region 获取卸载数据库
+        private string GetRegistUnInstallDataBasePatch()
+        {
+            string strValue = string.Empty;
+            RegistryKey key = Registry.LocalMachine;
+            RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{E09B48B5-E141-427A-AB0C-D3605127224A}", true);
+            strValue = key3.GetValue("UninstallString").ToString();
+            return strValue;
+        }
+        #endregion
+        #region 获取服务器路径
+        private string GetRegistInstallPatch()
+        {
+            string strValue;
+            RegistryKey key = Registry.LocalMachine;
+            RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Aldatix International Inc\POS\POSServer", true);
+            // A missing key yields an empty path, which DeleteFolder treats as nothing to delete.
+            if(key3 != null)
+            {
+                strValue = key3.GetValue("InstallDir").ToString();
+            }
+            else
+            {
+                strValue = string.Empty;
+            }
+            return strValue;
+        }
+        #endregion
+        #region 获取客户端路径
+        private string GetRegistInstallPatchClient()
+        {
+            string strValue;
+            RegistryKey key = Registry.LocalMachine;
+            RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Aldatix International Inc\POS\POSClient", true);
+            if (key3 != null)
+            {
+                strValue = key3.GetValue("InstallDir").ToString();
+            }
+            else
+            {
+                strValue = string.Empty;
+            }
+            return strValue;
+        }
+        #endregion
+        #region 卸载
+        public void CallProgramForInno(string strName)
+        {
+            try
+            {
+                ProcessStartInfo procSta = new ProcessStartInfo();
+                procSta.FileName = strName;
+                // Runs the Inno Setup uninstaller with no UI and no restart of its own. This form
+                // offers the reboot at the end.
+                procSta.Arguments = "/verysilent /norestart";
+                procSta.Verb = "Open";
+                procSta.CreateNoWindow = true;
+                Process pro = Process.Start(procSta);
+                // Waiting for exit makes the uninstallers run one at a time. If a step fails, its
+                // error is shown and the step still counts toward completion.
+                pro.WaitForExit();
+            }
+            catch(Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+        public void CallProgramForDB(string strName)
+        {
+            try
+            {
+                // Builds, for example, "/quiet /X{GUID}", which has msiexec remove that product
+                // with no UI.
+                string strMsi = "/quiet /X" + strName;
+                ProcessStartInfo procSta = new ProcessStartInfo();
+                procSta.FileName = @"MsiExec.exe";
+                procSta.Arguments = strMsi;
+                procSta.Verb = "Open";
+                procSta.CreateNoWindow = true;
+                Process pro = Process.Start(procSta);
+                pro.WaitForExit();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+        /// <summary>
+        /// Expects an uninstall string with an uppercase 'X' and returns the text between the first
+        /// and second 'X', trimmed. For example "MsiExec.exe /X{GUID}" gives "{GUID}". The
+        /// lowercase x in "MsiExec" is not a split point. A string with no 'X' throws here.
+        /// </summary>
+        private string SplitUnInstallDBPatch(string strName)
+        {
+            string strReturn = string.Empty;
+            string[] arr = strName.Split('X');
+            strReturn = arr[1].Trim();
+            return strReturn;
+        }
+        #endregion
+        #region 处理卸载进度等问题
+        private void DeleteItem()
+        {
+            this.proBar.Step = 1;
+            this.proBar.Maximum = intCount;
+            this.proBar.Minimum = 0;
+            Control.CheckForIllegalCrossThreadCalls = false;
+            DeleteSchedule sch = new DeleteSchedule();
+            sch.ScheduleTotal = intCount;
+            sch.ScheduleCount += new EventHandler(cell_DelCount);
+            DelRead = new Thread(sch.DeletePlay);
+            DelRead.Start();
+        }
+        private void cell_DelCount(object sender, EventArgs e)
+        {
+            // i indexes objAl, so each event handles the next entry in insertion order. It relies
+            // on one event per entry.
+            string[] arrStr = (string[])objAl[i];
+            if(Convert.ToInt32(arrStr[2]) == 0)
+            {
+                CallProgramForInno(arrStr[0]);
+                this.labMessage.Text = arrStr[1].ToString();
+                Thread.Sleep(3000);
+            }
+            else
+            {
+                CallProgramForDB(SplitUnInstallDBPatch(arrStr[0]));
+                this.labMessage.Text = arrStr[1].ToString();
+            }
+            i++;
+            this.proBar.Value = i;
+            // intCount equals the number of queued entries, so this marks the last step. It is
+            // also the progress bar maximum, which keeps Value in range.
+            if(i == intCount)
+            {
+                this.labMessage.Text = "UnInstall Succeed,Please Click Reboot button to restart.";
+                this.btnCancel.Text = "Reboot";
+                bolTag = true;
+                btnCancel.Enabled = true;
+            }
+        }
+        #endregion
+        #region 删除目录和目录下的文件
+        public static void DeleteFolder(string dir)
+        {
+            try
+            {
+                if (dir != "")
+                {
+                    // Any exception ends the loop for this folder and is swallowed. The folder,
+                    // and every parent, is then left in place with no message.
+                    foreach (string d in Directory.GetFileSystemEntries(dir))
+                    {
+                        if (System.IO.File.Exists(d))
+                        {
+                            FileInfo fi = new FileInfo(d);
+                            // Clearing ReadOnly first is needed because File.Delete fails on
+                            // read-only files. Setting Normal also clears every other attribute.
+                            if (fi.Attributes.ToString().IndexOf("ReadOnly") != -1)
+                                fi.Attributes = FileAttributes.Normal;
+                            System.IO.File.Delete(d);//直接删除其中的文件
+                        }
+                        else
+                        {
+                            DeleteFolder(d);//递归删除子文件夹
+                        }
+                    }
+                    // This only succeeds once every entry above was removed.
+                    Directory.Delete(dir);//删除已空文件夹
+                }
+            }
+            catch
+            {
+
+            }
+        }
+        #endregion
+    }
+}

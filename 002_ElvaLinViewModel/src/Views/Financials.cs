@@ -1,0 +1,9 @@
+using System.Windows.Controls;
+
+// Report views that the home window opens; their report content is not part of this code.
+namespace ElvaLin.Views.Financials
+{
+    public class FinancialsOverview : UserControl
+    {
+    }
+}

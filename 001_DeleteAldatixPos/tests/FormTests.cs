@@ -14,7 +14,7 @@ namespace DeleteAldatixPos.Tests
     // Drives the real form under Xvfb against Mono's registry store and the stand-ins in stubs/.
     public class FormTests : IDisposable
     {
-        // Mono reads MONO_REGISTRY_PATH once a process, so every test shares one store, emptied before each.
+        // Mono reads MONO_REGISTRY_PATH once a process, so every test shares one store, removed after each.
         static readonly string Temp = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         static readonly string Store = Path.Combine(Temp, "registry");
         static readonly string Root = Path.Combine(Temp, "install");
@@ -36,7 +36,6 @@ namespace DeleteAldatixPos.Tests
 
         public FormTests()
         {
-            Run("rm", "-rf " + Store + " " + Root);
             // Mono also keeps each key it has opened in memory for the life of the process: drop
             // them, so that the form reads the store as a new run of the program would.
             Type handlers = typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler");
@@ -49,6 +48,7 @@ namespace DeleteAldatixPos.Tests
         public void Dispose()
         {
             form.Dispose();
+            Run("rm", "-rf " + Temp);
         }
 
         static void Run(string file, string arguments)

@@ -112,6 +112,7 @@ namespace DeleteAldatixPos
             if (key3 != null)
             {
                 bol = true;
+                key3.Close();
             }
             else
             {
@@ -129,6 +130,7 @@ namespace DeleteAldatixPos
             if (key3 != null)  
             {
                 bol = true;
+                key3.Close();
             }
             else
             {
@@ -146,6 +148,7 @@ namespace DeleteAldatixPos
             if (key3 != null)
             {
                 bol = true;
+                key3.Close();
             }
             else
             {
@@ -163,6 +166,7 @@ namespace DeleteAldatixPos
             if(key3 != null)
             {
                 bol = true;
+                key3.Close();
             }
             else
             {
@@ -178,6 +182,7 @@ namespace DeleteAldatixPos
             RegistryKey key = Registry.LocalMachine;
             RegistryKey key3 =key.OpenSubKey(@"SOFTWARE\Aldatix International Inc\POS\POSServer",true);
             strValue = key3.GetValue("VersionType").ToString();
+            key3.Close();
             return strValue.ToLower();
         }
         #endregion
@@ -190,6 +195,7 @@ namespace DeleteAldatixPos
             // This is only called after IsUnInstallBasicInfo found the key. A missing
             // UninstallString value throws on ToString.
             strValue = key3.GetValue("UninstallString").ToString();
+            key3.Close();
             return strValue;
         }
         #endregion
@@ -200,6 +206,7 @@ namespace DeleteAldatixPos
             RegistryKey key = Registry.LocalMachine;
             RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{8BF34C97-A71C-462B-AB44-A7D08B6EFB35}_is1", true);
             strValue = key3.GetValue("UninstallString").ToString();
+            key3.Close();
             return strValue;
         }
         #endregion
@@ -210,6 +217,7 @@ namespace DeleteAldatixPos
             RegistryKey key = Registry.LocalMachine;
             RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{40C30CCB-FFA2-4A53-AEDA-C5E07709BF75}_is1", true);
             strValue = key3.GetValue("UninstallString").ToString();
+            key3.Close();
             return strValue;
         }
         #endregion
@@ -220,6 +228,7 @@ namespace DeleteAldatixPos
             RegistryKey key = Registry.LocalMachine;
             RegistryKey key3 = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{E09B48B5-E141-427A-AB0C-D3605127224A}", true);
             strValue = key3.GetValue("UninstallString").ToString();
+            key3.Close();
             return strValue;
         }
         #endregion
@@ -233,6 +242,7 @@ namespace DeleteAldatixPos
             if(key3 != null)
             {
                 strValue = key3.GetValue("InstallDir").ToString();
+                key3.Close();
             }
             else
             {
@@ -250,6 +260,7 @@ namespace DeleteAldatixPos
             if (key3 != null)
             {
                 strValue = key3.GetValue("InstallDir").ToString();
+                key3.Close();
             }
             else
             {

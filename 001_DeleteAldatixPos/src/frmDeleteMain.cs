@@ -81,6 +81,8 @@ namespace DeleteAldatixPos
                     cli = new string[] {GetRegistUnInstallProClientPatch(),"UnInstalling PosClient...","0"};
                     objAl.Add(cli);
                 }
+                // With nothing registered no step runs to enable Cancel again, so it stays usable.
+                btnCancel.Enabled = intCount == 0;
                 this.proBar.Visible = true;
                 DeleteItem();
             }
@@ -312,15 +314,14 @@ namespace DeleteAldatixPos
             }
         }
         /// <summary>
-        /// Expects an uninstall string with an uppercase 'X' and returns the text between the first
-        /// and second 'X', trimmed. For example "MsiExec.exe /X{GUID}" gives "{GUID}". The
-        /// lowercase x in "MsiExec" is not a split point. A string with no 'X' throws here.
+        /// Returns the product code of an msiexec uninstall string, from its '{' on, trimmed,
+        /// whichever switch comes before it. For example "MsiExec.exe /X{GUID}" and
+        /// "MsiExec.exe /I{GUID}" both give "{GUID}". A string with no '{' throws here.
         /// </summary>
         private string SplitUnInstallDBPatch(string strName)
         {
             string strReturn = string.Empty;
-            string[] arr = strName.Split('X');
-            strReturn = arr[1].Trim();
+            strReturn = strName.Substring(strName.IndexOf('{')).Trim();
             return strReturn;
         }
         #endregion
@@ -330,7 +331,6 @@ namespace DeleteAldatixPos
             this.proBar.Step = 1;
             this.proBar.Maximum = intCount;
             this.proBar.Minimum = 0;
-            Control.CheckForIllegalCrossThreadCalls = false;
             DeleteSchedule sch = new DeleteSchedule();
             sch.ScheduleTotal = intCount;
             sch.ScheduleCount += new EventHandler(cell_DelCount);
@@ -345,25 +345,29 @@ namespace DeleteAldatixPos
             if(Convert.ToInt32(arrStr[2]) == 0)
             {
                 CallProgramForInno(arrStr[0]);
-                this.labMessage.Text = arrStr[1].ToString();
+                this.Invoke((MethodInvoker)delegate { this.labMessage.Text = arrStr[1].ToString(); });
                 Thread.Sleep(3000);
             }
             else
             {
                 CallProgramForDB(SplitUnInstallDBPatch(arrStr[0]));
-                this.labMessage.Text = arrStr[1].ToString();
+                this.Invoke((MethodInvoker)delegate { this.labMessage.Text = arrStr[1].ToString(); });
             }
             i++;
-            this.proBar.Value = i;
-            // intCount equals the number of queued entries, so this marks the last step. It is
-            // also the progress bar maximum, which keeps Value in range.
-            if(i == intCount)
+            // This runs on the schedule's thread, so the controls are changed on the form's thread.
+            this.Invoke((MethodInvoker)delegate
             {
-                this.labMessage.Text = "UnInstall Succeed,Please Click Reboot button to restart.";
-                this.btnCancel.Text = "Reboot";
-                bolTag = true;
-                btnCancel.Enabled = true;
-            }
+                this.proBar.Value = i;
+                // intCount equals the number of queued entries, so this marks the last step. It is
+                // also the progress bar maximum, which keeps Value in range.
+                if(i == intCount)
+                {
+                    this.labMessage.Text = "UnInstall Succeed,Please Click Reboot button to restart.";
+                    this.btnCancel.Text = "Reboot";
+                    bolTag = true;
+                    btnCancel.Enabled = true;
+                }
+            });
         }
         #endregion
         #region 删除目录和目录下的文件

@@ -119,12 +119,20 @@ namespace DeleteAldatixPos.Tests
             Assert.False(Find("proBar").Visible);
         }
 
-        [Fact]
-        public void UnInstallRunsEachUninstallerInTurnThenOffersReboot()
+        // The database's uninstall string may carry msiexec's remove switch or its install/modify one.
+        [Theory]
+        [InlineData("/X{")]
+        [InlineData("/I{")]
+        public void UnInstallRunsEachUninstallerInTurnThenOffersReboot(string uninstallSwitch)
         {
             Install(true);
+            string database = Path.Combine(Store, "LocalMachine/software/microsoft/windows/currentversion/uninstall/{e09b48b5-e141-427a-ab0c-d3605127224a}/values.xml");
+            File.WriteAllText(database, File.ReadAllText(database).Replace("/X{", uninstallSwitch));
+            var threads = new ArrayList();
+            Find("labMessage").TextChanged += delegate { threads.Add(Thread.CurrentThread.ManagedThreadId); };
             UnInstall("Yes");
             WaitFor(() => Find("btnCancel").Enabled);
+            Assert.All(threads.Cast<int>(), id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
             Assert.Equal(new[]
             {
                 "MsiExec.exe /quiet /X{E09B48B5-E141-427A-AB0C-D3605127224A}",
@@ -147,6 +155,14 @@ namespace DeleteAldatixPos.Tests
             Assert.Empty(Calls());
             Assert.Equal(before, Snapshot());
             Assert.True(Find("btnOk").Visible);
+        }
+
+        [Fact]
+        public void UnInstallWithNothingRegisteredLeavesCancelToClose()
+        {
+            UnInstall("Yes");
+            ((Button)Find("btnCancel")).PerformClick();
+            Assert.True(form.IsDisposed);
         }
 
         [Fact]

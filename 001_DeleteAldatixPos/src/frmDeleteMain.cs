@@ -56,14 +56,14 @@ namespace DeleteAldatixPos
                     // uninstall string. Flag "0" runs the entry's own uninstaller with Inno
                     // switches. Entries run in the order they are added here, so the database goes
                     // first.
-                    bas = new string[] {GetRegistUnInstallDataBasePatch(),"UnInstalling DataBase...","1"};
-                    objAl.Add(bas);
+                    db = new string[] {GetRegistUnInstallDataBasePatch(),"UnInstalling DataBase...","1"};
+                    objAl.Add(db);
                 }
                 if (IsUnInstallBasicInfo())
                 {
                     intCount += 1;
-                    db = new string[] { GetRegistUnInstallBasicPatch(), "UnInstalling Basic Edition...", "0" };
-                    objAl.Add(db);
+                    bas = new string[] { GetRegistUnInstallBasicPatch(), "UnInstalling Basic Edition...", "0" };
+                    objAl.Add(bas);
                 }
                 if(IsUnInstallServerInfo())
                 {

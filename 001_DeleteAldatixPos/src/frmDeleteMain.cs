@@ -42,7 +42,7 @@ namespace DeleteAldatixPos
         {
             if(MessageBox.Show("Are you sure ?","Message", MessageBoxButtons.YesNo,MessageBoxIcon.Asterisk) == DialogResult.Yes)
             {
-                strInstallDir = GetRegistInstallPatch();
+                strInstallDir = GetRegistInstallPath();
                 btnOk.Visible = false;
                 btnCancel.Enabled = false;
                 string[] bas;
@@ -56,19 +56,19 @@ namespace DeleteAldatixPos
                     // uninstall string. Flag "0" runs the entry's own uninstaller with Inno
                     // switches. Entries run in the order they are added here, so the database goes
                     // first.
-                    db = new string[] {GetRegistUnInstallDataBasePatch(),"UnInstalling DataBase...","1"};
+                    db = new string[] {GetRegistUnInstallDataBasePath(),"UnInstalling DataBase...","1"};
                     objAl.Add(db);
                 }
                 if (IsUnInstallBasicInfo())
                 {
                     intCount += 1;
-                    bas = new string[] { GetRegistUnInstallBasicPatch(), "UnInstalling Basic Edition...", "0" };
+                    bas = new string[] { GetRegistUnInstallBasicPath(), "UnInstalling Basic Edition...", "0" };
                     objAl.Add(bas);
                 }
                 if(IsUnInstallServerInfo())
                 {
                     intCount += 1;
-                    ser = new string[] {GetRegistUnInstallProServerPatch(),"UnInstalling PosServer...","0"};
+                    ser = new string[] {GetRegistUnInstallProServerPath(),"UnInstalling PosServer...","0"};
                     objAl.Add(ser);
                 }
                 if (IsUnInstallClientInfo())
@@ -76,9 +76,9 @@ namespace DeleteAldatixPos
                     // When the client is installed its folder replaces the server folder read
                     // earlier, so only one install folder is ever deleted: the client's if
                     // present, otherwise the server's.
-                    strInstallDir = GetRegistInstallPatchClient();
+                    strInstallDir = GetRegistInstallPathClient();
                     intCount += 1;
-                    cli = new string[] {GetRegistUnInstallProClientPatch(),"UnInstalling PosClient...","0"};
+                    cli = new string[] {GetRegistUnInstallProClientPath(),"UnInstalling PosClient...","0"};
                     objAl.Add(cli);
                 }
                 // With nothing registered no step runs to enable Cancel again, so it stays usable.
@@ -189,7 +189,7 @@ namespace DeleteAldatixPos
         }
         #endregion
         #region 获取卸载基础版路径
-        private string GetRegistUnInstallBasicPatch()
+        private string GetRegistUnInstallBasicPath()
         {
             string strValue;
             RegistryKey key = Registry.LocalMachine;
@@ -202,7 +202,7 @@ namespace DeleteAldatixPos
         }
         #endregion
         #region 获取卸载专业版服务器路径
-        private string GetRegistUnInstallProServerPatch()
+        private string GetRegistUnInstallProServerPath()
         {
             string strValue = string.Empty;
             RegistryKey key = Registry.LocalMachine;
@@ -213,7 +213,7 @@ namespace DeleteAldatixPos
         }
         #endregion
         #region 获取卸载专业版客户端路径
-        private string GetRegistUnInstallProClientPatch()
+        private string GetRegistUnInstallProClientPath()
         {
             string strValue = string.Empty;
             RegistryKey key = Registry.LocalMachine;
@@ -224,7 +224,7 @@ namespace DeleteAldatixPos
         }
         #endregion
         #region 获取卸载数据库
-        private string GetRegistUnInstallDataBasePatch()
+        private string GetRegistUnInstallDataBasePath()
         {
             string strValue = string.Empty;
             RegistryKey key = Registry.LocalMachine;
@@ -235,7 +235,7 @@ namespace DeleteAldatixPos
         }
         #endregion
         #region 获取服务器路径
-        private string GetRegistInstallPatch()
+        private string GetRegistInstallPath()
         {
             string strValue;
             RegistryKey key = Registry.LocalMachine;
@@ -254,7 +254,7 @@ namespace DeleteAldatixPos
         }
         #endregion
         #region 获取客户端路径
-        private string GetRegistInstallPatchClient()
+        private string GetRegistInstallPathClient()
         {
             string strValue;
             RegistryKey key = Registry.LocalMachine;
@@ -318,7 +318,7 @@ namespace DeleteAldatixPos
         /// whichever switch comes before it. For example "MsiExec.exe /X{GUID}" and
         /// "MsiExec.exe /I{GUID}" both give "{GUID}". A string with no '{' throws here.
         /// </summary>
-        private string SplitUnInstallDBPatch(string strName)
+        private string SplitUnInstallDBPath(string strName)
         {
             string strReturn = string.Empty;
             strReturn = strName.Substring(strName.IndexOf('{')).Trim();
@@ -350,7 +350,7 @@ namespace DeleteAldatixPos
             }
             else
             {
-                CallProgramForDB(SplitUnInstallDBPatch(arrStr[0]));
+                CallProgramForDB(SplitUnInstallDBPath(arrStr[0]));
                 this.Invoke((MethodInvoker)delegate { this.labMessage.Text = arrStr[1].ToString(); });
             }
             i++;

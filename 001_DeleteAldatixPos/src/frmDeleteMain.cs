@@ -320,9 +320,7 @@ namespace DeleteAldatixPos
         /// </summary>
         private string SplitUnInstallDBPath(string strName)
         {
-            string strReturn = string.Empty;
-            strReturn = strName.Substring(strName.IndexOf('{')).Trim();
-            return strReturn;
+            return strName.Substring(strName.IndexOf('{')).Trim();
         }
         #endregion
         #region 处理卸载进度等问题
@@ -345,13 +343,13 @@ namespace DeleteAldatixPos
             if(Convert.ToInt32(arrStr[2]) == 0)
             {
                 CallProgramForInno(arrStr[0]);
-                this.Invoke((MethodInvoker)delegate { this.labMessage.Text = arrStr[1].ToString(); });
+                this.Invoke((MethodInvoker)delegate { this.labMessage.Text = arrStr[1]; });
                 Thread.Sleep(3000);
             }
             else
             {
                 CallProgramForDB(SplitUnInstallDBPath(arrStr[0]));
-                this.Invoke((MethodInvoker)delegate { this.labMessage.Text = arrStr[1].ToString(); });
+                this.Invoke((MethodInvoker)delegate { this.labMessage.Text = arrStr[1]; });
             }
             i++;
             // This runs on the schedule's thread, so the controls are changed on the form's thread.

@@ -10,7 +10,7 @@ namespace DeleteAldatixPos
     public partial class frmDeleteMain : Form
     {
         private string strInstallDir = string.Empty;
-        private Thread DelRead;
+        private Thread DelThread;
         private ArrayList objAl;
         private int intCount;
         private bool bolTag;
@@ -331,11 +331,11 @@ namespace DeleteAldatixPos
             this.proBar.Minimum = 0;
             DeleteSchedule sch = new DeleteSchedule();
             sch.ScheduleTotal = intCount;
-            sch.ScheduleCount += new EventHandler(cell_DelCount);
-            DelRead = new Thread(sch.DeletePlay);
-            DelRead.Start();
+            sch.ScheduleCount += new EventHandler(sch_ScheduleCount);
+            DelThread = new Thread(sch.DeletePlay);
+            DelThread.Start();
         }
-        private void cell_DelCount(object sender, EventArgs e)
+        private void sch_ScheduleCount(object sender, EventArgs e)
         {
             // i indexes objAl, so each event handles the next entry in insertion order. It relies
             // on one event per entry.
